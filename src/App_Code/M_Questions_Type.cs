@@ -1,0 +1,11 @@
+namespace EvreTix.Model
+{
+    /// <summary>
+    /// 题型
+    /// </summary>
+    public class M_Questions_Type
+    {
+        public int T_Id { get; set; }
+        public string T_Name { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Threading.Tasks;
+using Xunit;
+
+[Collection("site")]
+public class SignInTests
+{
+    readonly Site site;
+
+    public SignInTests(Site site)
+    {
+        this.site = site;
+    }
+
+    [Fact]
+    public async Task VisitorIsSentToSignInAndOnlyTheRightPasswordLandsOnTheGuide()
+    {
+        Browser b = new Browser(site);
+        await b.Get("QuestionGuide.aspx");
+        Assert.Equal("/Login.aspx", b.Url.AbsolutePath);
+        await b.Post(("txtName", "admin"), ("txtPassword", "wrong"), ("btnLogin", "登录"));
+        Assert.Contains("用户名或密码错误", b.Html);
+        await b.Get("QuestionGuide.aspx");
+        Assert.Equal("/Login.aspx", b.Url.AbsolutePath);
+
+        await b.SignIn();
+        Assert.Equal("/QuestionGuide.aspx", b.Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task GuideLinksToTheModulesPages()
+    {
+        Browser b = new Browser(site);
+        await b.Get("");
+        Assert.Equal("/Login.aspx", b.Url.AbsolutePath);
+        await b.SignIn();
+        await b.Get("");
+        foreach (string link in new[] { "AddQuestion.aspx?Operation=Add", "QuestionManage.aspx", "Papers_System_Manage.aspx" })
+        {
+            Assert.Contains("href=\"" + link + "\"", b.Html);
+        }
+    }
+}
