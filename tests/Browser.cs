@@ -27,9 +27,9 @@ public sealed class Browser
     }
 
     /// <summary>
-    /// Posts the form with these fields changed; a null value leaves the field out, as an unchecked box.
+    /// The fields that the page's form posts, by name.
     /// </summary>
-    public async Task<string> Post(params (string Name, string Value)[] changes)
+    public Dictionary<string, string> Form()
     {
         Dictionary<string, string> form = new Dictionary<string, string>();
         foreach (Match m in Regex.Matches(Html, "<input [^>]*>|<select [^>]*>.*?</select>|<textarea [^>]*>[^<]*", RegexOptions.Singleline))
@@ -38,8 +38,12 @@ public sealed class Browser
             string type = a.GetValueOrDefault("type", "text");
             if (m.Value.StartsWith("<select"))
             {
-                Match option = Regex.Match(m.Value, "<option selected=\"selected\"[^>]*>|<option [^>]*>");
-                form[a["name"]] = option.Success ? Attributes(option.Value)["value"] : "";
+                Match option = Regex.Match(m.Value, "<option selected=\"selected\"[^>]*>");
+                option = option.Success ? option : Regex.Match(m.Value, "<option [^>]*>");
+                if (option.Success)
+                {
+                    form[a["name"]] = Attributes(option.Value)["value"];
+                }
             }
             else if (m.Value.StartsWith("<textarea"))
             {
@@ -50,6 +54,15 @@ public sealed class Browser
                 form[a["name"]] = a.GetValueOrDefault("value", type == "checkbox" ? "on" : "");
             }
         }
+        return form;
+    }
+
+    /// <summary>
+    /// Posts the form with these fields changed; a null value leaves the field out, as an unchecked box.
+    /// </summary>
+    public async Task<string> Post(params (string Name, string Value)[] changes)
+    {
+        Dictionary<string, string> form = Form();
         foreach ((string name, string value) in changes)
         {
             form[name] = value;
@@ -80,8 +93,11 @@ public sealed class Browser
         return Html;
     }
 
+    /// <summary>
+    /// The attributes of the first tag in the text.
+    /// </summary>
     static Dictionary<string, string> Attributes(string tag)
     {
-        return Regex.Matches(tag, "([\\w:-]+)=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+        return Regex.Matches(tag.Substring(0, tag.IndexOf('>')), "([\\w:-]+)=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
     }
 }

@@ -16,7 +16,7 @@ namespace EvreTix.Common
         {
             HttpResponse response = HttpContext.Current.Response;
             response.Clear();
-            response.Write("<html><head><title>错误信息</title></head><body><h3>错误信息</h3><p>"
+            response.Write("<html><head><meta charset=\"utf-8\" /><title>错误信息</title></head><body><h3>错误信息</h3><p>"
                 + HttpUtility.HtmlEncode(msg) + "</p><a href='javascript:history.back()'>返回</a></body></html>");
             response.End();
         }
