@@ -63,10 +63,10 @@ public partial class manage_Question_AddQuestion : CompressViewState
                             }
                         }
                         this.txtAn.Text = mq.p_Answer;
+                        GetKnowList();
                         this.ddlKnow.SelectedValue = mq.p_Knowledge.ToString();
                         this.ViewState["mq"] = mq;
                     }
-                    GetKnowList();
                     if (mq != null)
                     {
                         this.hfC_ClassId.Value = mq.p_Class.ToString();
@@ -349,7 +349,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
                 mps.P_name = txtAddPaper.Text;
                 mps.P_type = DataConverter.CLng(this.ddPaper.SelectedValue);
                 M_Papers_System _mpsreturn = bps.GetSelectByM_Ps(mps);
-                if (_mpsreturn != null && _mpsreturn.P_type == DataConverter.CLng(this.ddPaper.SelectedValue))
+                if (_mpsreturn != null && _mpsreturn.Id > 0)
                 {
                     this.Page.RegisterClientScriptBlock("script", "<script>alert('已存在该试卷,请重新添加!');</script>");
                     return;
@@ -360,6 +360,10 @@ public partial class manage_Question_AddQuestion : CompressViewState
                 if (_retunValue > 0)
                 {
                     this.Page.RegisterClientScriptBlock("script", "<script>alert('添加成功!');</script>");
+                    while (this.ddPaper.Items.Count > 1)
+                    {
+                        this.ddPaper.Items.RemoveAt(1);
+                    }
                     this.BindPaper();
                     this.ddPaper.SelectedValue = _retunValue.ToString();
                 }

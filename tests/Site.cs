@@ -4,6 +4,7 @@ using System.IO;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 /// <summary>
@@ -47,6 +48,18 @@ public sealed class Site : IDisposable
                 Thread.Sleep(500);
             }
         }
+    }
+
+    /// <summary>
+    /// The first value that the query finds in the site's database, with $id bound to id.
+    /// </summary>
+    public object Query(string sql, int id)
+    {
+        using SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(root, "App_Data", "Question.db"));
+        conn.Open();
+        SqliteCommand cmd = new SqliteCommand(sql, conn);
+        cmd.Parameters.AddWithValue("$id", id);
+        return cmd.ExecuteScalar();
     }
 
     public void Dispose()
