@@ -30,13 +30,15 @@ public class SignInTests
     public async Task GuideLinksToTheModulesPages()
     {
         Browser b = new Browser(site);
-        await b.Get("");
+        await b.Get("/");
         Assert.Equal("/Login.aspx", b.Url.AbsolutePath);
         await b.SignIn();
-        await b.Get("");
         foreach (string link in new[] { "AddQuestion.aspx?Operation=Add", "QuestionManage.aspx", "Papers_System_Manage.aspx" })
         {
+            await b.Get("/");
             Assert.Contains("href=\"" + link + "\"", b.Html);
+            await b.Get(link);
+            Assert.Equal("/" + link, b.Url.PathAndQuery);
         }
     }
 }

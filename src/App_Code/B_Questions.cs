@@ -32,6 +32,30 @@ namespace EvreTix.BLL
                 m.p_title, m.p_Content, m.p_Class, m.p_Type, m.p_Difficulty, m.p_Order, m.Paper_Id, m.p_Answer, m.p_Knowledge, m.p_Inputer, m.p_CreateTime, m.p_Views);
         }
 
+        /// <summary>
+        /// Every question, in p_Order then p_id order.
+        /// </summary>
+        public List<M_Questions> SelectQuestions()
+        {
+            return SqlHelper.Select<M_Questions>("SELECT * FROM Questions ORDER BY p_Order, p_id");
+        }
+
+        /// <summary>
+        /// This paper's questions, in p_Order then p_id order.
+        /// </summary>
+        public List<M_Questions> GetSelectByPId(int paperId)
+        {
+            return SqlHelper.Select<M_Questions>("SELECT * FROM Questions WHERE Paper_Id = ? ORDER BY p_Order, p_id", paperId);
+        }
+
+        /// <summary>
+        /// Deletes the question with this p_id; true when it went.
+        /// </summary>
+        public bool DeleteByGroupID(int id)
+        {
+            return SqlHelper.ExecuteInt("DELETE FROM Questions WHERE p_id = ?; SELECT changes()", id) > 0;
+        }
+
         public bool GetUpdate(M_Questions m)
         {
             return SqlHelper.ExecuteInt("UPDATE Questions SET p_title = ?, p_Content = ?, p_Class = ?, p_Type = ?, p_Difficulty = ?, p_Order = ?, Paper_Id = ?, p_Answer = ?, p_Knowledge = ?"
