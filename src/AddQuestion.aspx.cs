@@ -173,7 +173,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
             //编辑操作
             if (act.Trim().Equals("Edit") && Request.QueryString["p_Id"] != null && Request.QueryString["p_Id"] != "")
             {
-                M_Questions mq = (M_Questions)ViewState["mq"];
+                M_Questions mq = (M_Questions)ViewState["mq"] ?? new M_Questions();
                 int _pid = DataConverter.CLng(Request.QueryString["p_Id"]);
                 mq.p_title = txtP_title.Text;
                 mq.p_Difficulty = DataConverter.CLng(rblDiff.SelectedValue);

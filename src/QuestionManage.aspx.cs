@@ -33,8 +33,12 @@ public partial class manage_Question_QuestionManage : CompressViewState
         int CurrentPage;
         // The page number comes from the posted drop-down on postback and from the query string
         // when a pager link is followed; a missing or unreadable value goes through CLng and then
-        // falls back to page 1 below.
-        if (Request.Form["DropDownList1"] != null)
+        // falls back to page 1 below. A new page size starts again at page 1.
+        if (ViewState["page"] != null)
+        {
+            CurrentPage = DataConverter.CLng(ViewState["page"].ToString());
+        }
+        else if (Request.Form["DropDownList1"] != null)
         {
             CurrentPage = DataConverter.CLng(Request.Form["DropDownList1"]);
         }
@@ -111,6 +115,12 @@ public partial class manage_Question_QuestionManage : CompressViewState
                 pg.CurrentPageIndex = 0;
                 PageIndex = 1;
             }
+            else if (PageIndex > pg.PageCount)
+            {
+                // A page past the data, such as the last page once its rows are deleted, becomes the last page.
+                pg.CurrentPageIndex = pg.PageCount - 1;
+                PageIndex = pg.PageCount;
+            }
         }
 
         gvCard.DataSource = pg;
@@ -154,13 +164,14 @@ public partial class manage_Question_QuestionManage : CompressViewState
         }
         this.txtPage.Text = pg.PageSize.ToString();
         string typeParam = HttpUtility.UrlEncode(Request.QueryString["type"]);
+        string paperParam = HttpUtility.UrlEncode(Request.QueryString["paper_id"]);
         // The page size and type are carried in each pager link, so following a link keeps the
         // chosen page size. The type is URL-encoded because it is copied straight from the
         // request.
-        this.Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&Currentpage=0>首页</a>";
-        this.Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&Currentpage=" + priviouspage + ">上一页</a>";
-        this.Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&Currentpage=" + nextpage + ">下一页</a>";
-        this.Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&Currentpage=" + Endpage + ">尾页</a>";
+        this.Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=0>首页</a>";
+        this.Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + priviouspage + ">上一页</a>";
+        this.Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + nextpage + ">下一页</a>";
+        this.Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + Endpage + ">尾页</a>";
         this.PageSize.Text = totalPages.ToString();
         this.Nowpage.Text = PageIndex.ToString();
         this.DropDownList1.Items.Clear();
@@ -273,7 +284,8 @@ public partial class manage_Question_QuestionManage : CompressViewState
     }
     protected void txtPage_TextChanged(object sender, EventArgs e)
     {
-        this.ViewState["page"] = "1";
+        // A new page size starts at page 1; the page drop-down, which posts back here too, keeps its page.
+        this.ViewState["page"] = sender == txtPage ? "1" : null;
         RepNodeBind();
     }
     protected void gvCard_RowCommand(object sender, GridViewCommandEventArgs e)

@@ -79,6 +79,13 @@ public class ListTests
         Assert.Equal(new[] { "五" }, Titles(b));
         Assert.Contains("<span id=\"Downpage\" class=\"aspNetDisabled\">", b.Html);
         Assert.Contains("<option selected=\"selected\" value=\"3\">", b.Html);
+
+        // Emptying the last page shows the new last page; a new page size starts at page 1.
+        await b.PostBack("CheckSelectAll", "", ("CheckSelectAll", "on"));
+        await b.Post(("BtnDelete", "删除选中试题"));
+        Assert.Equal(new[] { "三", "四" }, Titles(b));
+        await b.PostBack("txtPage", "", ("txtPage", "3"));
+        Assert.Equal(new[] { "一", "二", "三" }, Titles(b));
     }
 
     [Fact]
@@ -93,6 +100,10 @@ public class ListTests
         await b.Get(Regex.Match(b.Html, "href=\"(QuestionManage.aspx\\?paper_id=\\d+)\">试卷甲<").Groups[1].Value);
         Assert.Equal(new[] { "甲一", "甲二" }, Titles(b));
         Assert.Contains("所属试卷:试卷甲</font> &nbsp;   <a href='Papers_System_Manage.aspx'>返回</a>", b.Html);
+
+        await b.PostBack("txtPage", "", ("txtPage", "1"));
+        await b.Get(Regex.Match(b.Html, "<span id=\"Downpage\"><a href=([^>]+)>").Groups[1].Value);
+        Assert.Equal(new[] { "甲二" }, Titles(b));
     }
 
     [Fact]
