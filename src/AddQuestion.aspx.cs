@@ -18,7 +18,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
     B_Questions_Knowledge bqk;
     protected void Page_Load(object sender, EventArgs e)
     {
-        EvreTix.Common.function.AccessRulo();
+        EvreTix.Common.function.AccessRule();
         EvreTix.BLL.B_Admin badmin = new EvreTix.BLL.B_Admin();
         badmin.CheckIsLogin();
         //判断是修改还是添加

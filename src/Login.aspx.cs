@@ -9,7 +9,7 @@ public partial class manage_Question_Login : CompressViewState
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        EvreTix.Common.function.AccessRulo();
+        EvreTix.Common.function.AccessRule();
     }
 
     protected void btnLogin_Click(object sender, EventArgs e)

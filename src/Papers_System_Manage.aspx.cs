@@ -8,7 +8,7 @@ public partial class manage_Question_Papers_System_Manage : CompressViewState
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        EvreTix.Common.function.AccessRulo();
+        EvreTix.Common.function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();
         B_Papers_System bps = new B_Papers_System();

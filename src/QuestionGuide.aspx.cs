@@ -11,7 +11,7 @@ public partial class manage_Question_QuestionGuide : CompressViewState
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        EvreTix.Common.function.AccessRulo();
+        EvreTix.Common.function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();
     }

@@ -19,7 +19,7 @@ public partial class manage_Question_QuestionManage : CompressViewState
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        function.AccessRulo();
+        function.AccessRule();
         B_Admin badmin = new B_Admin();
         badmin.CheckIsLogin();
         if (!IsPostBack)

@@ -24,7 +24,7 @@ namespace EvreTix.Common
         /// <summary>
         /// 后台访问规则: the client's address must be one of AllowIP in web.config; none set allows every address.
         /// </summary>
-        public static void AccessRulo()
+        public static void AccessRule()
         {
             string allow = ConfigurationManager.AppSettings["AllowIP"];
             if (string.IsNullOrEmpty(allow))
