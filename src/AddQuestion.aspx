@@ -29,7 +29,7 @@
         <tr><td>排序:</td><td><asp:TextBox ID="Order" runat="server" Text="0" /></td></tr>
         <tr><td>所属试卷:</td><td><asp:DropDownList ID="ddPaper" runat="server" />
             <asp:TextBox ID="txtAddPaper" runat="server" />
-            <asp:Button ID="btnAddPaperr" runat="server" Text="添加试卷" OnClick="btnAddPaperr_Click" /></td></tr>
+            <asp:Button ID="btnAddPaper" runat="server" Text="添加试卷" OnClick="btnAddPaper_Click" /></td></tr>
         <tr><td>知识点:</td><td><asp:DropDownList ID="ddlKnow" runat="server" /></td></tr>
         <tr><td>答案:</td><td><asp:TextBox ID="txtAn" runat="server" TextMode="MultiLine" Rows="3" Width="400" /></td></tr>
         <tr><td colspan="2"><asp:Button ID="EBtnSubmit" runat="server" Text="保存" OnClick="EBtnSubmit_Click" />

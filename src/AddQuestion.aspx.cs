@@ -337,7 +337,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
             this.txtAddType.Attributes.Add("title", "点击添加");
         }
     }
-    protected void btnAddPaperr_Click(object sender, EventArgs e)
+    protected void btnAddPaper_Click(object sender, EventArgs e)
     {
         if (this.txtAddPaper.Visible == true)
         {
@@ -356,8 +356,8 @@ public partial class manage_Question_AddQuestion : CompressViewState
                 }
                 _mpsreturn.P_name = this.txtAddPaper.Text.Trim();
                 _mpsreturn.P_type = DataConverter.CLng(this.ddPaper.SelectedValue);
-                int _retunValue = bps.GetInsert(_mpsreturn);
-                if (_retunValue > 0)
+                int _returnValue = bps.GetInsert(_mpsreturn);
+                if (_returnValue > 0)
                 {
                     this.Page.RegisterClientScriptBlock("script", "<script>alert('添加成功!');</script>");
                     while (this.ddPaper.Items.Count > 1)
@@ -365,7 +365,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
                         this.ddPaper.Items.RemoveAt(1);
                     }
                     this.BindPaper();
-                    this.ddPaper.SelectedValue = _retunValue.ToString();
+                    this.ddPaper.SelectedValue = _returnValue.ToString();
                 }
                 else
                 {

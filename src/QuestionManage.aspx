@@ -35,9 +35,9 @@
     </div>
     <div>
         共 <asp:Label ID="Allnum" runat="server" /> 道试题
-        <asp:Label ID="Toppage" runat="server" /> <asp:Label ID="Nextpage" runat="server" />
+        <asp:Label ID="Toppage" runat="server" /> <asp:Label ID="Prevpage" runat="server" />
         <asp:Label ID="Downpage" runat="server" /> <asp:Label ID="Endpage" runat="server" />
-        页次: <asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageSize" runat="server" />页
+        页次: <asp:Label ID="Nowpage" runat="server" />/<asp:Label ID="PageCount" runat="server" />页
         <asp:TextBox ID="txtPage" runat="server" Width="30" AutoPostBack="true" OnTextChanged="txtPage_TextChanged" />道试题/页
         转到第 <asp:DropDownList ID="DropDownList1" runat="server" AutoPostBack="true" OnSelectedIndexChanged="txtPage_TextChanged" /> 页
     </div>

@@ -136,7 +136,7 @@ public partial class manage_Question_QuestionManage : CompressViewState
         int totalPages = pg.PageCount;
         //总计页数
         //以当前页为起始位置，，取得前一页和后一页的index
-        int priviouspage = PageIndex - 1;
+        int previouspage = PageIndex - 1;
         int nextpage = PageIndex + 1;
         int Endpage = totalPages;
         // On the last page, or when the list is empty and the page count is 0, the next link
@@ -153,14 +153,14 @@ public partial class manage_Question_QuestionManage : CompressViewState
 
         // On page 1 the previous link is disabled; its target is kept at 0, which the page-number
         // check above turns back into page 1.
-        if (priviouspage <= 0)
+        if (previouspage <= 0)
         {
-            priviouspage = 0;
-            Nextpage.Enabled = false;
+            previouspage = 0;
+            Prevpage.Enabled = false;
         }
         else
         {
-            Nextpage.Enabled = true;
+            Prevpage.Enabled = true;
         }
         this.txtPage.Text = pg.PageSize.ToString();
         string typeParam = HttpUtility.UrlEncode(Request.QueryString["type"]);
@@ -169,10 +169,10 @@ public partial class manage_Question_QuestionManage : CompressViewState
         // chosen page size. The type is URL-encoded because it is copied straight from the
         // request.
         this.Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=0>首页</a>";
-        this.Nextpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + priviouspage + ">上一页</a>";
+        this.Prevpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + previouspage + ">上一页</a>";
         this.Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + nextpage + ">下一页</a>";
         this.Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + Endpage + ">尾页</a>";
-        this.PageSize.Text = totalPages.ToString();
+        this.PageCount.Text = totalPages.ToString();
         this.Nowpage.Text = PageIndex.ToString();
         this.DropDownList1.Items.Clear();
         for (int i = 1; i <= totalPages; i++)

@@ -70,8 +70,8 @@ public class ListTests
         await b.Get("QuestionManage.aspx");
         await b.PostBack("txtPage", "", ("txtPage", "2"));
         Assert.Equal(new[] { "一", "二" }, Titles(b));
-        Assert.Contains("<span id=\"PageSize\">3</span>", b.Html);
-        Assert.Contains("<span id=\"Nextpage\" class=\"aspNetDisabled\">", b.Html);
+        Assert.Contains("<span id=\"PageCount\">3</span>", b.Html);
+        Assert.Contains("<span id=\"Prevpage\" class=\"aspNetDisabled\">", b.Html);
 
         await b.Get(Regex.Match(b.Html, "<span id=\"Downpage\"><a href=([^>]+)>").Groups[1].Value);
         Assert.Equal(new[] { "三", "四" }, Titles(b));

@@ -27,7 +27,7 @@ public class QuestionTests
         }
         if (paper != null)
         {
-            await AddOnTheSpot(b, "btnAddPaperr", "txtAddPaper", paper);
+            await AddOnTheSpot(b, "btnAddPaper", "txtAddPaper", paper);
             await b.Post(("ddPaper", Regex.Match(b.Html, "value=\"(\\d+)\">" + paper + "<").Groups[1].Value));
         }
         await b.Post(("txtP_title", title), ("txtP_Content", "内容" + title), ("rblDiff", "3"), ("ddlKnow", "2"), ("txtAn", "答案" + title), ("EBtnSubmit", "保存"));
@@ -93,12 +93,12 @@ public class QuestionTests
         await b.Get("AddQuestion.aspx?Operation=Add");
         foreach (string paper in new[] { "单元一", "单元二" })
         {
-            await AddOnTheSpot(b, "btnAddPaperr", "txtAddPaper", paper);
+            await AddOnTheSpot(b, "btnAddPaper", "txtAddPaper", paper);
             Assert.Matches("<option selected=\"selected\" value=\"\\d+\">" + paper + "</option>", b.Html);
         }
         Assert.Single(Regex.Matches(b.Html, ">单元一</option>"));
 
-        await AddOnTheSpot(b, "btnAddPaperr", "txtAddPaper", "单元一");
+        await AddOnTheSpot(b, "btnAddPaper", "txtAddPaper", "单元一");
         Assert.Contains("已存在该试卷", b.Html);
     }
 
