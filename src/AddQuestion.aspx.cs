@@ -134,7 +134,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
     {
         foreach (TreeNode tr in tc)
         {
-            if (tr.Value == p_Class.ToString())
+            if (tr.Value == p_Class)
             {
                 tr.Selected = true;
                 txtC_Class.Text = tr.Text;
@@ -169,7 +169,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
         //添加操作 or 编辑操作
         if (Request.QueryString["Operation"] != null && Request.QueryString["Operation"] != "")
         {
-            string act = Request.QueryString["Operation"].ToString();
+            string act = Request.QueryString["Operation"];
             //编辑操作
             if (act.Trim().Equals("Edit") && Request.QueryString["p_Id"] != null && Request.QueryString["p_Id"] != "")
             {
@@ -199,8 +199,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
             //添加操作
             if (act.Trim().Equals("Add"))
             {
-                M_Questions mq = new M_Questions();
-                mq = bq.GetSelectByCon(txtP_title.Text, txtP_Content.Text);
+                M_Questions mq = bq.GetSelectByCon(txtP_title.Text, txtP_Content.Text);
                 if (mq != null && mq.p_id > 0)
                 {
                     this.Page.RegisterClientScriptBlock("script", "<script>alert('已存在该试题,请重新添加!');</script>");
@@ -221,7 +220,7 @@ public partial class manage_Question_AddQuestion : CompressViewState
                 {
                     if (HttpContext.Current.Request.Cookies["ManageState"]["LoginName"] != null)
                     {
-                        inputer = HttpContext.Current.Request.Cookies["ManageState"]["LoginName"].ToString();
+                        inputer = HttpContext.Current.Request.Cookies["ManageState"]["LoginName"];
                         if (!string.IsNullOrEmpty(inputer))
                         {
                             inputer = StringHelper.Base64StringDecode(inputer);

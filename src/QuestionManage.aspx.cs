@@ -54,7 +54,7 @@ public partial class manage_Question_QuestionManage : CompressViewState
         }
         //默认当前页为1
         bq = new B_Questions();           
-        List<M_Questions> lstCart = new List<M_Questions>();
+        List<M_Questions> lstCart;
         // With a paper id, only that paper's questions are listed and the paper name is shown with
         // a link back; otherwise the whole question bank is listed and the label is hidden.
         if (Request.QueryString["paper_id"] != null && Request.QueryString["paper_id"] != "")
@@ -262,7 +262,7 @@ public partial class manage_Question_QuestionManage : CompressViewState
                 lblKnow.Text = GetKnow(mcard.p_Knowledge);
 
                 HyperLink lbtContent = e.Row.FindControl("lbTitle") as HyperLink;
-                lbtContent.NavigateUrl = "QuestionsView.aspx?p_Id=" + id + "";
+                lbtContent.NavigateUrl = "QuestionsView.aspx?p_Id=" + id;
                 lbtContent.Attributes.Add("title", "双击查看信息");
 
                 lblDiff.Text = GetDiff(mcard.p_Difficulty);

@@ -40,8 +40,7 @@ public partial class manage_Question_QuestionsView : CompressViewState
                     this.txtP_title.Text = mq.p_title;
                     this.txtP_Content.Text = mq.p_Content;
                     B_Questions_Class bc = new B_Questions_Class();
-                    M_Questions_Class mc = new M_Questions_Class();
-                    mc = bc.GetSelect(mq.p_Class);
+                    M_Questions_Class mc = bc.GetSelect(mq.p_Class);
                     if (mc != null && mc.C_id > 0)
                     {
                         this.txtC_Class.Text = mc.C_ClassName;
@@ -51,20 +50,19 @@ public partial class manage_Question_QuestionsView : CompressViewState
                     M_Questions_Type mqt = bqt.GetSelectById(mq.p_Type);
                     if (mqt != null && mqt.T_Id > 0)
                     {
-                        this.ddlType.Text = mqt.T_Name.ToString();
+                        this.ddlType.Text = mqt.T_Name;
                     }
                     this.rblDiff.Text = GetDiff(mq.p_Difficulty);
                     this.txtAn.Text = mq.p_Answer;
                     this.txtKnowledge.Text = GetKnow(mq.p_Knowledge);
                     this.hfId.Value = mq.p_id.ToString();
-                    int paperId = mq.Paper_Id;
                     bps = new B_Papers_System();
                     M_Papers_System mps = new M_Papers_System();
-                    mps.Id = paperId;
-                    M_Papers_System mps_1 = bps.GetSelectByM_Ps(mps);
-                    if (mps_1 != null && mps_1.Id > 0)
+                    mps.Id = mq.Paper_Id;
+                    M_Papers_System pmodel = bps.GetSelectByM_Ps(mps);
+                    if (pmodel != null && pmodel.Id > 0)
                     {
-                        this.lblPaper.Text = mps_1.P_name;
+                        this.lblPaper.Text = pmodel.P_name;
                     }
                 }
             }
