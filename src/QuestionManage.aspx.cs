@@ -165,13 +165,14 @@ public partial class manage_Question_QuestionManage : CompressViewState
         this.txtPage.Text = pg.PageSize.ToString();
         string typeParam = HttpUtility.UrlEncode(Request.QueryString["type"]);
         string paperParam = HttpUtility.UrlEncode(Request.QueryString["paper_id"]);
-        // The page size and type are carried in each pager link, so following a link keeps the
-        // chosen page size. The type is URL-encoded because it is copied straight from the
-        // request.
-        this.Toppage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=0>首页</a>";
-        this.Prevpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + previouspage + ">上一页</a>";
-        this.Downpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + nextpage + ">下一页</a>";
-        this.Endpage.Text = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=" + Endpage + ">尾页</a>";
+        // The page size, type and paper are carried in each pager link, so following a link keeps
+        // the chosen page size and paper. The type and paper are URL-encoded because they are
+        // copied straight from the request.
+        string pageLink = "<a href=?txtPage=" + txtPage.Text + "&type=" + typeParam + "&paper_id=" + paperParam + "&Currentpage=";
+        this.Toppage.Text = pageLink + "0>首页</a>";
+        this.Prevpage.Text = pageLink + previouspage + ">上一页</a>";
+        this.Downpage.Text = pageLink + nextpage + ">下一页</a>";
+        this.Endpage.Text = pageLink + Endpage + ">尾页</a>";
         this.PageCount.Text = totalPages.ToString();
         this.Nowpage.Text = PageIndex.ToString();
         this.DropDownList1.Items.Clear();
